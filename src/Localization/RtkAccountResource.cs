@@ -1,0 +1,6 @@
+namespace Zalvotia.Iov.RtkAccount.Localization;
+
+public class RtkAccountResource
+{
+
+}
