@@ -9,11 +9,11 @@ public class RtkAccountFeatureDefinitionProvider : FeatureDefinitionProvider
 {
     public override void Define(IFeatureDefinitionContext context)
     {
-        var macroCrossCutting = context.AddGroup(RtkAccountFeatures.GroupName, L("RtkAccount"));
+        var group = context.AddGroup(RtkAccountFeatures.GroupName, L("RtkAccount"));
 
         // Off by default: tenants must have the switch turned on before any management permission
         // becomes active.
-        macroCrossCutting.AddFeature(
+        group.AddFeature(
             RtkAccountFeatures.EnableModule,
             defaultValue: false.ToString(),
             displayName: L("Feature:EnableModule"),
