@@ -17,17 +17,17 @@ public class RtkAccountPermissionDefinitionProvider : PermissionDefinitionProvid
 
         // The parent permission also carries the checker, so a tenant with the feature off loses
         // the whole group even if children were granted.
-        var enableModule = myGroup.AddPermission(RtkAccountPermissions.RtkAccountManagement.Default, L("Permission:RtkAccountManagement"));
-        enableModule.StateCheckers.Add(checker);
+        var management = myGroup.AddPermission(RtkAccountPermissions.RtkAccountManagement.Default, L("Permission:RtkAccountManagement"));
+        management.StateCheckers.Add(checker);
 
         // Child permissions are only usable when the parent is granted as well.
-        var create = enableModule.AddChild(RtkAccountPermissions.RtkAccountManagement.Create, L("Permission:Create"));
+        var create = management.AddChild(RtkAccountPermissions.RtkAccountManagement.Create, L("Permission:Create"));
         create.StateCheckers.Add(checker);
 
-        var update = enableModule.AddChild(RtkAccountPermissions.RtkAccountManagement.Update, L("Permission:Update"));
+        var update = management.AddChild(RtkAccountPermissions.RtkAccountManagement.Update, L("Permission:Update"));
         update.StateCheckers.Add(checker);
 
-        var delete = enableModule.AddChild(RtkAccountPermissions.RtkAccountManagement.Delete, L("Permission:Delete"));
+        var delete = management.AddChild(RtkAccountPermissions.RtkAccountManagement.Delete, L("Permission:Delete"));
         delete.StateCheckers.Add(checker);
     }
 
